@@ -1,0 +1,93 @@
+using UnityEngine;
+using System;
+using System.IO;
+
+
+
+public class Subtitles : Layer {
+
+	private float _timer;
+	private int i;
+
+	private string _audioName = string.Empty;
+	private string _currentSub = string.Empty;
+
+	private float[] _subsTimer = new float[600];
+	private string[] _subsString = new string[600];
+	private int _fontSize = 15;
+
+    public Subtitles() {
+    }
+
+	protected override void Awake() {
+        base.Awake();
+		k = new GUIStyle ();
+		k.normal.textColor = new Color (1f, 1f, 1f, 1f);
+		k.font = ((GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(SceneManager))) as SceneManager).GetFont();
+		k.fontSize = Mathf.FloorToInt(Config.RESOLUTION_RATIO *_fontSize);
+	}
+	
+	public void SetVideoName(string vid) {
+		this._audioName = string.Empty;
+		DisplaySubtitles(vid);
+	}
+	
+	public void SetAudioName(string aud) {
+		this._audioName = aud;
+		DisplaySubtitles(aud);
+	}
+	
+	private void DisplaySubtitles(string asset) {
+		int a;
+		FileInfo theSourceFile = null;
+		i = 0;
+		string Text;
+		string[]Splitted = new string[0];
+		string[]TimeSplitted = new string[0];
+		_timer = 0;
+		if(_audioName != string.Empty)
+			theSourceFile = new FileInfo("Assets/Resources/Sounds/Subtitles/"+asset+".txt");
+		else
+			theSourceFile = new FileInfo("Assets/Resources/Videos/Subtitles/"+asset+".txt");
+			
+		if(theSourceFile.Exists) {
+			StreamReader reader = theSourceFile.OpenText();
+			while (reader.Peek() != -1) {
+				Text =  reader.ReadLine();
+				Splitted = Text.Split('=');
+				TimeSplitted = Splitted[0].ToString().Split(':');
+				a = int.Parse(TimeSplitted[0])*60+int.Parse(TimeSplitted[1]);
+				Splitted[0] = string.Empty + a;
+				_subsTimer[i] = float.Parse(Splitted[0]);
+				_subsString[i] = Splitted[1];
+				i++;
+
+				}
+			}
+	}
+	void Update() {
+		_timer += Time.deltaTime;
+		i = 0;
+		for(int j = 0; j < _subsString.Length;j++) {
+			if (_subsTimer[i] < _timer) {
+				i++;
+			}
+		}
+		if(i > 0)
+			_currentSub = _subsString[i-1];
+	}
+
+	public void SetTime(float time) {
+		_timer = time;
+	}
+	
+	void OnGUI() {
+		GUIBasic ();
+		GUI.depth = Util.DEPTH_SUBTITLES;
+		
+		if(k != null) {
+			Rect TextRectangle = GUILayoutUtility.GetRect(new GUIContent(_currentSub), k);
+			GUI.Label(new Rect(Config.OFFSET_WIDTH+(Config.RESOLUTION_RATIO*Config.WINDOW_WIDTH-(20f+TextRectangle.width))/2f,Config.SUBTITLE_HEIGHT, TextRectangle.width,Config.SUBTITLE_HEIGHT*Config.RESOLUTION_RATIO),""+ _currentSub, k);
+		}
+	}
+}

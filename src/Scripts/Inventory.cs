@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+public class Inventory : MonoBehaviour {
+
+    private void Start() {
+    }
+
+    private void Update() {
+    }
+}
