@@ -31,7 +31,7 @@ public class Notebook : VisualElement {
         int _Cursor = Util.HOVERICON_CURSOR_NONE;
         string av = string.Empty;
         string vv = string.Empty;
-        Util.CreateRoom(Util.NOTEBOOK_ROOMNAME, true, false, false);
+        Util.CreateRoom(Util.NOTEBOOK_ROOMNAME, true, false, false, new string[0], new string[0], -1);
         XmlReader reader = XmlReader.Create("Assets/Scenes/Carnet.mimd");
         while (reader.Read()) {
             roomName = null;
