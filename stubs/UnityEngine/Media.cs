@@ -113,16 +113,28 @@ namespace UnityEngine
 	// Playing over game time: from Play until the length has passed, or while it loops.
 	internal class Playback
 	{
+		readonly Func<float> _length;
+		readonly Func<bool> _loop;
 		double _startedAt;
 		double _pausedAt = -1;
 		bool _playing;
 
+		public Playback(Func<float> length, Func<bool> loop)
+		{
+			_length = length;
+			_loop = loop;
+		}
+
+		public bool IsPlaying {
+			get { return _playing && _pausedAt < 0 && (_loop() || Host.time - _startedAt < _length()); }
+		}
+
 		public void Play()
 		{
-			if (!_playing) {
-				_startedAt = Host.time;
-			} else if (_pausedAt >= 0) {
+			if (_playing && _pausedAt >= 0) {
 				_startedAt += Host.time - _pausedAt;
+			} else if (!IsPlaying) {
+				_startedAt = Host.time;
 			}
 			_pausedAt = -1;
 			_playing = true;
@@ -130,7 +142,7 @@ namespace UnityEngine
 
 		public void Pause()
 		{
-			if (_playing && _pausedAt < 0) {
+			if (IsPlaying) {
 				_pausedAt = Host.time;
 			}
 		}
@@ -139,11 +151,6 @@ namespace UnityEngine
 		{
 			_playing = false;
 			_pausedAt = -1;
-		}
-
-		public bool IsPlaying(float length, bool loop)
-		{
-			return _playing && _pausedAt < 0 && (loop || Host.time - _startedAt < length);
 		}
 	}
 
@@ -160,15 +167,16 @@ namespace UnityEngine
 
 	public class MovieTexture : Texture
 	{
-		readonly Playback _playback = new Playback();
+		readonly Playback _playback;
 
 		public AudioClip audioClip { get; private set; }
 		public float duration { get; private set; }
 		public bool loop { get; set; }
-		public bool isPlaying { get { return _playback.IsPlaying(duration, loop); } }
+		public bool isPlaying { get { return _playback.IsPlaying; } }
 
 		internal MovieTexture(string name, float duration)
 		{
+			_playback = new Playback(() => this.duration, () => loop);
 			this.name = name;
 			this.duration = duration;
 			audioClip = new AudioClip(name, duration);
@@ -181,12 +189,17 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		readonly Playback _playback = new Playback();
+		readonly Playback _playback;
 
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool isPlaying { get { return !destroyed && (object)clip != null && _playback.IsPlaying(clip.length, loop); } }
+		public bool isPlaying { get { return !destroyed && (object)clip != null && _playback.IsPlaying; } }
+
+		public AudioSource()
+		{
+			_playback = new Playback(() => (object)clip == null ? 0f : clip.length, () => loop);
+		}
 
 		public void Play() { _playback.Play(); }
 		public void Pause() { _playback.Pause(); }

@@ -15,15 +15,19 @@ static class Game
 {
 	public const float Frame = 1f / 30f;
 
-	static readonly string Source = FindSource();
+	// As a file's text: the blank picture or video of the test data, by the file's extension.
+	public const string Blank = null;
 
-	static string FindSource()
+	static readonly string Root = FindRoot();
+	static readonly string Source = Path.Combine(Root, "src", "Assets");
+
+	static string FindRoot()
 	{
 		string dir = AppContext.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(dir, "src", "Assets", "Resources"))) {
 			dir = Path.GetDirectoryName(dir);
 		}
-		return Path.Combine(dir, "src", "Assets");
+		return dir;
 	}
 
 	// Writes Assets/Scenes/Start.mimd and the other files (paths under Assets/), then starts the game.
@@ -34,7 +38,8 @@ static class Game
 		Copy(Path.Combine(Source, "Scenes"), Path.Combine(dir, "Assets", "Scenes"));
 		Write(Path.Combine(dir, "Assets", "Scenes", "Start.mimd"), startScene);
 		foreach ((string path, string text) in files) {
-			Write(Path.Combine(dir, "Assets", path), text);
+			string blank = Path.Combine(Root, "tests", "Game.Tests", "Data", "blank" + Path.GetExtension(path));
+			Write(Path.Combine(dir, "Assets", path), text, text == null ? blank : null);
 		}
 		Directory.SetCurrentDirectory(dir);
 
@@ -106,6 +111,11 @@ static class Game
 	public static bool Shows(string shown)
 	{
 		return Find(shown) != null;
+	}
+
+	public static bool HasButtonAt(float x, float y)
+	{
+		return Host.Draws.Any(d => d.Kind == "button" && d.Rect.x == x && d.Rect.y == y);
 	}
 
 	public static T[] All<T>()

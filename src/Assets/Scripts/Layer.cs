@@ -68,7 +68,7 @@ public class Layer : VisualElement {
 	}
 	
 	protected void FlagsManagement() {
-		if (!_flagsManaged && this.GetType() != typeof(MiniGame) || this.GetType() != typeof(PairPuzzleRoom)) {
+		if (!_flagsManaged && this.GetType() != typeof(MiniGame) && this.GetType() != typeof(PairPuzzleRoom)) {
         	if(_flagsRoom.Length > 0) {
                 Util.AddFlags(_flagsRoom);
             }
@@ -83,6 +83,7 @@ public class Layer : VisualElement {
 
         Extra();
 		if(IsDisplayed()) {
+			FlagsManagement();
 			if(_autoSave)
 			{
 				_autoSave = false;

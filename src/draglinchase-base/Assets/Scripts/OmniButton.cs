@@ -94,6 +94,10 @@ public class OmniButton : Button {
 
             Util.AddFlags(_flags);
             Util.RemoveFlags(_flagsDeactivate);
+            if (!string.IsNullOrEmpty(_popupText)) {
+                PopUp pc = GameObject.Find(Util.SCENEMANAGER_NAME).AddComponent(typeof(PopUp)) as PopUp;
+                pc.SetPopupText(_popupText);
+            }
 
 
             if (_videoName != null) {
