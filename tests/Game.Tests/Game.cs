@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -30,16 +31,17 @@ static class Game
 		return dir;
 	}
 
-	// Writes Assets/Scenes/Start.mimd and the other files (paths under Assets/), then starts the game.
-	public static SceneManager Start(string startScene, params (string path, string text)[] files)
+	// Writes Assets/Scenes/Start.mimd and the other files (paths under Assets/: a text, bytes or Blank),
+	// then starts the game.
+	public static SceneManager Start(string startScene, params (string path, object content)[] files)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
 		Copy(Path.Combine(Source, "Resources"), Path.Combine(dir, "Assets", "Resources"));
 		Copy(Path.Combine(Source, "Scenes"), Path.Combine(dir, "Assets", "Scenes"));
 		Write(Path.Combine(dir, "Assets", "Scenes", "Start.mimd"), startScene);
-		foreach ((string path, string text) in files) {
+		foreach ((string path, object content) in files) {
 			string blank = Path.Combine(Root, "tests", "Game.Tests", "Data", "blank" + Path.GetExtension(path));
-			Write(Path.Combine(dir, "Assets", path), text, text == null ? blank : null);
+			Write(Path.Combine(dir, "Assets", path), content ?? File.ReadAllBytes(blank));
 		}
 		Directory.SetCurrentDirectory(dir);
 
@@ -58,17 +60,17 @@ static class Game
 	static void Copy(string from, string to)
 	{
 		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories)) {
-			Write(Path.Combine(to, Path.GetRelativePath(from, file)), null, file);
+			Write(Path.Combine(to, Path.GetRelativePath(from, file)), File.ReadAllBytes(file));
 		}
 	}
 
-	static void Write(string path, string text, string copyOf = null)
+	static void Write(string path, object content)
 	{
 		Directory.CreateDirectory(Path.GetDirectoryName(path));
-		if (copyOf != null) {
-			File.Copy(copyOf, path, true);
+		if (content is byte[] bytes) {
+			File.WriteAllBytes(path, bytes);
 		} else {
-			File.WriteAllText(path, text);
+			File.WriteAllText(path, (string)content);
 		}
 	}
 
@@ -116,6 +118,48 @@ static class Game
 	public static bool HasButtonAt(float x, float y)
 	{
 		return Host.Draws.Any(d => d.Kind == "button" && d.Rect.x == x && d.Rect.y == y);
+	}
+
+	// A PNG picture of cells of 20 pixels, each cell's colour (column * 50, row * 50, 0), rows from the top.
+	public static byte[] Picture(int columns, int rows)
+	{
+		MemoryStream raw = new MemoryStream();
+		for (int y = 0; y < rows * 20; y++) {
+			raw.WriteByte(0);
+			for (int x = 0; x < columns * 20; x++) {
+				raw.Write(new byte[] { (byte)(x / 20 * 50), (byte)(y / 20 * 50), 0, 255 });
+			}
+		}
+		MemoryStream packed = new MemoryStream();
+		using (ZLibStream z = new ZLibStream(packed, CompressionLevel.Optimal, true)) {
+			raw.WriteTo(z);
+		}
+		MemoryStream png = new MemoryStream();
+		png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+		Chunk(png, "IHDR", BigEndian(columns * 20).Concat(BigEndian(rows * 20)).Concat(new byte[] { 8, 6, 0, 0, 0 }).ToArray());
+		Chunk(png, "IDAT", packed.ToArray());
+		Chunk(png, "IEND", new byte[0]);
+		return png.ToArray();
+	}
+
+	static void Chunk(Stream png, string type, byte[] data)
+	{
+		byte[] typed = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+		uint crc = 0xFFFFFFFF;
+		foreach (byte b in typed) {
+			crc ^= b;
+			for (int k = 0; k < 8; k++) {
+				crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+			}
+		}
+		png.Write(BigEndian(data.Length));
+		png.Write(typed);
+		png.Write(BigEndian((int)~crc));
+	}
+
+	static byte[] BigEndian(int v)
+	{
+		return new byte[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
 	}
 
 	public static T[] All<T>()

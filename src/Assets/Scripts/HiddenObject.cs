@@ -65,7 +65,6 @@ public class HiddenObject : Button {
     public void Activate() {
         _active = true;
         _cursorType = Util.HOVERICON_CURSOR_NONE;
-        star = (StarParticles)GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(StarParticles));
     }
 
     protected override bool CheckSpecial() {
@@ -81,6 +80,7 @@ public class HiddenObject : Button {
     }
 
     private void ClickFX() {
+        star = (StarParticles)GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(StarParticles));
         star.Activate(_xPos + (_width / 2), _yPos + (_height / 2));
     }
 }

@@ -72,6 +72,12 @@ public class MiniGame : BackgroundLayer {
 	}
 	
 	protected virtual void ActionWhenVictory() {
+        if (_timerBeforeVictory > 0) {
+            _timerBeforeVictory -= Time.deltaTime;
+            return;
+        }
+        _victory = false;
+        
         Util.AddFlags(this._flags);
         Util.RemoveFlags(this._flagsToDeactivate);
         
@@ -84,11 +90,6 @@ public class MiniGame : BackgroundLayer {
         if (_tmpScore > _currentScore) {
             Util.SetStarScore(Util.GetStarScore() + _tmpScore - _currentScore);
             _currentScore = _tmpScore;
-        }
-        
-        if (_timerBeforeVictory > 0) {
-            _timerBeforeVictory -= Time.deltaTime;
-            return;
         }
         
         if (_videoName != null) {

@@ -66,13 +66,7 @@ public class TaquetPuzzleRoom : MiniGame {
         for (int i = 0; i < _pieces.Count; i++) {
             (_pieces[i] as TaquetPuzzlePiece).SetIsMovable(false);
         }  
-        if ((PositionPieceEmpty % width) == 0) {
-            x = 0;
-        } else if ((PositionPieceEmpty % width) == 1) {
-            x = 1;
-        } else {
-            x = 2;
-        }
+        x = PositionPieceEmpty % width;
 
         for (int i = 0; i < height; i++) {
             if (PositionPieceEmpty > (i * width) - 1 && PositionPieceEmpty < (i + 1) * width) {

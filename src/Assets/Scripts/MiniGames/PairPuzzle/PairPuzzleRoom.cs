@@ -98,7 +98,7 @@ public class PairPuzzleRoom : MiniGame {
 
 		//shuffle the array of path and choose the n first. n = nbr of pair
 		int currentIndex = path.Length - 1;
-		string[] _tmpPath = new string[_numberOfPairs];
+		string[] _tmpPath = new string[_numberOfPairs - start];
 		for (int i = start; i < _numberOfPairs; ++i)
         {
 			int index1 = Random.Range(0, currentIndex);
