@@ -88,6 +88,9 @@ public class Notebook : VisualElement {
     }
 
     public static void DisplayNotebook() {
+        if (!IsInstantiated()) {
+            Instantiate();
+        }
         _lastRoom = Util.GetCurrentRoom();
         _displayInventory = Util.IsInventoryDisplayed();
         Util.SetDisplayInventory(false);
