@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		internal bool destroyed;
 
-		public virtual string name { get; set; }
+		public string name { get; set; }
 
 		public static void Destroy(Object obj)
 		{
@@ -42,11 +42,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-
-		public override string name {
-			get { return gameObject.name; }
-			set { gameObject.name = value; }
-		}
 
 		public T GetComponent<T>()
 		{
