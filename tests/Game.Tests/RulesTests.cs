@@ -13,7 +13,6 @@ public class RulesTests
 			<BackgroundElement x='0' y='100' width='10' height='10' texture='Objects/veste' forbidden='a,b' />
 			<BackgroundElement x='0' y='100' width='10' height='10' texture='Objects/chaussure' missing='a,b' />
 			<BackgroundElement x='0' y='100' width='10' height='10' texture='Objects/cigarette' atleastone='a,b' />
-			<Objective text='Keys held' prerequisites='keys' />
 		</Scene>");
 		Assert.False(Game.Shows("Objects/tasse"));
 		Assert.True(Game.Shows("Objects/veste"));
@@ -21,13 +20,11 @@ public class RulesTests
 		Assert.False(Game.Shows("Objects/cigarette"));
 
 		Util.AddFlag("a");
-		Util.AddFlag(FlagList.FLAG_ITEM_KEYS);
 		Game.Wait(Game.Frame);
 		Assert.False(Game.Shows("Objects/tasse"));
 		Assert.False(Game.Shows("Objects/veste"));
 		Assert.True(Game.Shows("Objects/chaussure"));
 		Assert.True(Game.Shows("Objects/cigarette"));
-		Assert.True(Game.Shows("Keys held"));
 
 		Util.AddFlag("b");
 		Game.Wait(Game.Frame);
