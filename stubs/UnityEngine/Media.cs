@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using StbImageSharp;
 
 namespace UnityEngine
@@ -21,16 +22,24 @@ namespace UnityEngine
 			if (cache.TryGetValue(file, out Object found)) {
 				return found;
 			}
+			string picture = Existing(file, ".png", ".jpg");
+			string sound = Existing(file, ".wav", ".ogg");
+			string movie = Existing(file, ".ogv");
 			Object loaded = null;
-			if (File.Exists(file + ".png") || File.Exists(file + ".jpg")) {
-				loaded = Texture2D.FromFile(File.Exists(file + ".png") ? file + ".png" : file + ".jpg", path);
-			} else if (File.Exists(file + ".wav") || File.Exists(file + ".ogg")) {
-				loaded = new AudioClip(path, Length(File.Exists(file + ".wav") ? file + ".wav" : file + ".ogg"));
-			} else if (File.Exists(file + ".ogv")) {
-				loaded = new MovieTexture(path, Length(file + ".ogv"));
+			if (picture != null) {
+				loaded = Texture2D.FromFile(picture, path);
+			} else if (sound != null) {
+				loaded = new AudioClip(path, Length(sound));
+			} else if (movie != null) {
+				loaded = new MovieTexture(path, Length(movie));
 			}
 			cache[file] = loaded;
 			return loaded;
+		}
+
+		static string Existing(string file, params string[] extensions)
+		{
+			return extensions.Select(e => file + e).FirstOrDefault(File.Exists);
 		}
 
 		static float Length(string file)
@@ -43,8 +52,8 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get; protected set; }
-		public virtual int height { get; protected set; }
+		public int width { get; protected set; }
+		public int height { get; protected set; }
 
 		public Texture()
 		{
