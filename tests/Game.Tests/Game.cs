@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -33,7 +32,7 @@ static class Game
 
 	// Writes Assets/Scenes/Start.mimd and the other files (paths under Assets/: a text, bytes or Blank),
 	// then starts the game.
-	public static SceneManager Start(string startScene, params (string path, object content)[] files)
+	public static void Start(string startScene, params (string path, object content)[] files)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
 		Copy(Path.Combine(Source, "Resources"), Path.Combine(dir, "Assets", "Resources"));
@@ -54,7 +53,6 @@ static class Game
 		UnityEngine.Screen.fullScreen = true;
 		new GameObject(Util.SCENEMANAGER_NAME).AddComponent(typeof(SceneManager));
 		Wait(Frame);
-		return Manager;
 	}
 
 	static void Copy(string from, string to)
@@ -77,10 +75,6 @@ static class Game
 	static void SetStatic(Type type, string field, object value)
 	{
 		type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
-	}
-
-	public static SceneManager Manager {
-		get { return GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(SceneManager)) as SceneManager; }
 	}
 
 	public static void Wait(float seconds)
