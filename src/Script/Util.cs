@@ -246,10 +246,10 @@ public class Util : MonoBehaviour
         tmp.Settings(x, y, width, height);
         // setting the room on which it gonna be displayed
         tmp.SetRoomName(room);
-        tmp.SetPrerequisites(prerequisites);
-        tmp.SetForbiddens(forbids);
-        tmp.SetMissingFlags(missing);
-        tmp.SetAtLeastOneFlag(atleastOne);
+        tmp.SetPrerequisites(FlagList.ConvertFlags(prerequisites));
+        tmp.SetForbiddens(FlagList.ConvertFlags(forbids));
+        tmp.SetMissingFlags(FlagList.ConvertFlags(missing));
+        tmp.SetAtLeastOneFlag(FlagList.ConvertFlags(atleastOne));
         tmp.SetTexture(texture);
         
     }
@@ -1131,6 +1131,7 @@ public class Util : MonoBehaviour
         option.SetTexture(texture);
         option.SetHoveringTexture(hover);
         option.ChangeCursorType(cursor);
+        (GameObject.Find(SCENEMANAGER_NAME).GetComponent(typeof(SceneManager)) as SceneManager).AddButtonToScene(option);
 
         return option;
     }

@@ -26,7 +26,7 @@ public class VolumeFeedback : VisualElement {
     }
 
     protected override bool CheckSpecial() {
-        return Config.GetVolume() <= _upperLimit * 1.1 && Config.GetVolume() >= _lowerLimit * 0.9;        // Volume between upper and lower limit (with threshold)
+        return Config.GetVolume() < _upperLimit + 0.05 && Config.GetVolume() > _lowerLimit - 0.05;        // Volume between upper and lower limit (with threshold of half a level)
     }
 
     public void OnGUI() {

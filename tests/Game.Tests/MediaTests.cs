@@ -5,7 +5,7 @@ using Xunit;
 // Jobs 10 to 15: videos, voice-overs, splash screens, timed events, hubs, music.
 public class MediaTests
 {
-	const string Subtitles = "0:00=Hello\n0:02=World\n0:03=\n";
+	const string Subtitles = "0:00=Hello\n0:02=World\n";
 
 	[Fact]
 	public void VideosPlayWithSubtitlesSetTheirFlagsAndGoOnAtTheirEndOrOnSkip()
@@ -49,15 +49,17 @@ public class MediaTests
 			<Button x='300' y='150' width='40' height='40' audio='mex_5_v2c' />
 			<Button x='400' y='150' width='40' height='40' newRoom='two' />
 			<Room name='two' />
-		</Scene>", ("Resources/Sounds/Subtitles/mex_5_v2c.txt", "0:00=Not here\n0:02=\n"));
+		</Scene>", ("Resources/Sounds/Subtitles/mex_5_v2c.txt", "0:00=Not here\n0:01=\n"));
 		Game.Click(320, 170);
 		Game.Wait(0.5f);
 		Assert.Equal("Cursors/Blocked", Host.Cursor);
 		Assert.True(Game.Shows("Not here"));
 		Game.Click(420, 170);
 		Assert.Equal("Start/title", Util.GetCurrentRoom());
+		Game.Wait(0.6f);
+		Assert.False(Game.Shows("Not here"));
 
-		Game.Wait(1.6f);
+		Game.Wait(1f);
 		Assert.Equal("Cursors/Normal", Host.Cursor);
 		Util.PlayVoiceOver("mex_5_v2c", true);
 		Game.Wait(Game.Frame);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,8 @@ public class RoomTests
 			<Room name='title' flags='lit' />
 			<BackgroundElement x='10' y='150' width='50' height='50' texture='Objects/tasse' prerequisites='lit' />
 			<BackgroundElement x='100' y='150' width='50' height='50' texture='Objects/veste' forbidden='lit' />
+			<BackgroundElement x='200' y='150' width='50' height='50' texture='Objects/chaussure' forbidden='keys' />
+			<Button x='200' y='100' width='40' height='40' flags='keys' />
 			<Button x='300' y='100' width='50' height='50' newRoom='cinema' />
 			<Room name='cinema' loop='true' removeFlags='lit' />
 		</Scene>", ("Resources/Start/cinema.ogv", Game.Blank));
@@ -20,6 +23,10 @@ public class RoomTests
 		Assert.True(FlagList.CheckFlag("lit"));
 		Assert.True(Game.Shows("Objects/tasse"));
 		Assert.False(Game.Shows("Objects/veste"));
+		Assert.True(Game.Shows("Objects/chaussure"));
+		Game.Click(220, 120);
+		Game.Wait(Game.Frame);
+		Assert.False(Game.Shows("Objects/chaussure"));
 
 		Game.Click(320, 120);
 		Game.Wait(4f);
@@ -65,6 +72,7 @@ public class RoomTests
 			<Room name='title' />
 			<Button x='10' y='150' width='40' height='40' items='keys' texture='Objects/inv_keys-50x50' />
 			<Button x='100' y='150' width='40' height='40' newRoom='two' />
+			<Button x='200' y='150' width='40' height='40' items='map' />
 		</Scene>");
 		Game.Click(30, 170);
 		Game.Wait(Game.Frame);
@@ -78,6 +86,13 @@ public class RoomTests
 		Assert.False(Game.Shows("You found your keys."));
 		Assert.True(Game.HasButtonAt(100, 150));
 		Assert.False(Game.HasButtonAt(10, 150));
+
+		Game.Click(220, 170);
+		Game.Wait(Game.Frame);
+		Assert.True(FlagList.CheckFlag(FlagList.FLAG_ITEM_MAP));
+		Assert.False(Game.HasButtonAt(200, 150));
+		Assert.False(Game.Shows("Buttons/Item_pickedUp"));
+		Assert.True(Game.HasButtonAt(100, 150));
 	}
 
 	[Fact]
@@ -132,7 +147,10 @@ public class RoomTests
 			<Room name='two' displayHelp='0' />
 		</Scene>", ("Scenes/HelpPages.mimd", "<HelpPages><Help name='page1' /><Help name='page2' prerequisites='never' /></HelpPages>"),
 			("Resources/Help/page2.png", Game.Blank));
-		Game.Click("Inventory/hud_ross");
+		Host.Move(80, 380);
+		Game.Wait(Game.Frame);
+		Assert.True(Game.Shows("Inventory/hud_ross_hover"));
+		Game.Click("Inventory/hud_ross_hover");
 		Game.Wait(1f);
 		Assert.Equal(474, Game.Find("Help/page1").Rect.x);
 		Assert.False(Game.Shows("Help/page2"));
@@ -149,7 +167,10 @@ public class RoomTests
 	[Fact]
 	public void TheOptionsScreenSetsTheVolumeAndFullScreenReturnsAndQuits()
 	{
-		Game.Start("<Scene><Room name='title' /></Scene>");
+		Game.Start("<Scene><Room name='title' /><OptionButton x='600' y='100' width='40' height='40' cursor='Hand' /></Scene>");
+		Host.Move(620, 120);
+		Game.Wait(Game.Frame);
+		Assert.Equal("Cursors/Hand", Host.Cursor);
 		Host.Move(500, 300);
 		Game.Wait(Game.Frame);
 		Assert.False(Game.Shows("Buttons/Option-Blanc-150x50"));
@@ -158,21 +179,30 @@ public class RoomTests
 		Game.Click("Buttons/Option-Blanc-150x50");
 		Game.Wait(Game.Frame);
 		Assert.Equal("OptionScreen", Util.GetCurrentRoom());
-		Assert.Equal(352, Game.Find("Options/volume_check").Rect.x);
 		Assert.Equal(221, Game.Find("Options/option_check").Rect.x);
 
-		Game.Click(505, 213);
-		Game.Wait(Game.Frame);
-		Assert.Equal(381, Game.Find("Options/volume_check").Rect.x);
-		Game.Click(215, 213);
-		Game.Click(215, 213);
-		Game.Wait(Game.Frame);
-		Assert.Equal(323, Game.Find("Options/volume_check").Rect.x);
+		// Volume n/10 shows the nth mark, and only that one, up to full volume and down to the lowest.
+		void Mark(int level) => Assert.Equal(new float[] { 207 + 29 * (level - 1) },
+			Host.Draws.Where(d => d.Text == "Options/volume_check").Select(d => d.Rect.x));
+		for (int level = 5; level <= 10; level++) {
+			Mark(level);
+			Game.Click(505, 213);
+			Game.Wait(Game.Frame);
+		}
+		for (int level = 10; level >= 1; level--) {
+			Mark(level);
+			Game.Click(215, 213);
+			Game.Wait(Game.Frame);
+		}
+		Mark(1);
 		Game.Click(395, 138);
 		Game.Wait(Game.Frame);
 		Assert.Equal(383, Game.Find("Options/option_check").Rect.x);
 		Assert.False(UnityEngine.Screen.fullScreen);
 
+		Host.Move(262, 270);
+		Game.Wait(Game.Frame);
+		Assert.Equal("Cursors/Hand", Host.Cursor);
 		Game.Click(262, 270);
 		Assert.Equal("Start/title", Util.GetCurrentRoom());
 		Game.Click(40, 20);

@@ -86,25 +86,25 @@ public class SceneManager : MonoBehaviour {
 		Util.AddVolumeButton(207,205,16,16,false,string.Empty);
 		Util.AddVolumeButton(497,205,16,16,true,string.Empty);
 		//Niveau audio 1
-		Util.AddVolumeFeedback(207,205,10,10,0,0,"Options/volume_check");
+		Util.AddVolumeFeedback(207,205,10,10,1,1,"Options/volume_check");
 		//Niveau audio 2
-		Util.AddVolumeFeedback(236,205,10,10,1,1,"Options/volume_check");
+		Util.AddVolumeFeedback(236,205,10,10,2,2,"Options/volume_check");
 		//Niveau audio 3
-		Util.AddVolumeFeedback(265,205,10,10,2,2,"Options/volume_check");
+		Util.AddVolumeFeedback(265,205,10,10,3,3,"Options/volume_check");
 		//Niveau audio 4
-		Util.AddVolumeFeedback(294,205,10,10,3,3,"Options/volume_check");
+		Util.AddVolumeFeedback(294,205,10,10,4,4,"Options/volume_check");
 		//Niveau audio 5
-		Util.AddVolumeFeedback(323,205,10,10,4,4,"Options/volume_check");
+		Util.AddVolumeFeedback(323,205,10,10,5,5,"Options/volume_check");
 		//Niveau audio 6
-		Util.AddVolumeFeedback(352,205,10,10,5,5,"Options/volume_check");
+		Util.AddVolumeFeedback(352,205,10,10,6,6,"Options/volume_check");
 		//Niveau audio 7
-		Util.AddVolumeFeedback(381,205,10,10,6,6,"Options/volume_check");
+		Util.AddVolumeFeedback(381,205,10,10,7,7,"Options/volume_check");
 		//Niveau audio 8
-		Util.AddVolumeFeedback(410,205,10,10,7,7,"Options/volume_check");
+		Util.AddVolumeFeedback(410,205,10,10,8,8,"Options/volume_check");
 		//Niveau audio 9
-		Util.AddVolumeFeedback(439,205,10,10,8,8,"Options/volume_check");
+		Util.AddVolumeFeedback(439,205,10,10,9,9,"Options/volume_check");
 		//Niveau audio 10
-		Util.AddVolumeFeedback(468,205,10,10,9,9,"Options/volume_check");
+		Util.AddVolumeFeedback(468,205,10,10,10,10,"Options/volume_check");
 		
 		//Full screen II - 1
 		Util.AddFullScreenButton(221,124,24,28,string.Empty,true);
@@ -975,7 +975,7 @@ public class SceneManager : MonoBehaviour {
 				int height_rect = Mathf.FloorToInt(Config.RESOLUTION_RATIO * 44);
 											
 				Texture t;
-				if(Input.mousePosition.x > x_rect && Input.mousePosition.x < x_rect+height_rect) {
+				if(Input.mousePosition.x > x_rect && Input.mousePosition.x < x_rect+width_rect) {
 					if(Input.mousePosition.y < Screen.height - y_rect && Input.mousePosition.y > Screen.height - y_rect - height_rect) {
 						t = Resources.Load("Inventory/hud_ross_hover") as Texture;
 					} else {

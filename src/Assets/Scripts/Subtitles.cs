@@ -69,7 +69,7 @@ public class Subtitles : Layer {
 		_timer += Time.deltaTime;
 		i = 0;
 		for(int j = 0; j < _subsString.Length;j++) {
-			if (_subsTimer[i] < _timer) {
+			if (_subsString[i] != null && _subsTimer[i] < _timer) {
 				i++;
 			}
 		}

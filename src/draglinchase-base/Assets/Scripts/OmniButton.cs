@@ -50,7 +50,7 @@ public class OmniButton : Button {
 
 
 		}
-			_popupText += ".";
+			_popupText = moreThanOne ? _popupText + "." : null;
 			_flags = Util.MergeStringArrays (_flags, items);
 
 			forbiddens = Util.MergeStringArrays (forbiddens, items);
