@@ -280,6 +280,7 @@ public class Util : MonoBehaviour
             HiddenObjectHelp help = GameObject.Find(SCENEMANAGER_NAME).AddComponent(typeof(HiddenObjectHelp)) as HiddenObjectHelp;
             tmp.SetHiddenObjectHelp(help);
             help.Instantiate();
+            help.SetRoomName(name);
         }
 
         // helps displayed.
@@ -844,7 +845,7 @@ public class Util : MonoBehaviour
     //                the size is fixed by the numberWidth and numberHeight. The gameArea is given by the user - careful with rectangles/squares
     // postcondition : the puzzle is playable through the scene
     //----------------------------------------------------------------
-    public static void AddTaquetPuzzleRoom(string name, string puzzleName, int posX, int posY, int numberWidth, int numberHeight, string nextRoom, string nextScene, string[] flags)
+    public static void AddTaquetPuzzleRoom(string name, string puzzleName, int posX, int posY, int numberWidth, int numberHeight, string nextRoom, string nextScene, string[] flags, string[] flagstodeact)
     {
         TaquetPuzzleRoom tmp = GameObject.Find(Util.SCENEMANAGER_NAME).AddComponent(typeof(TaquetPuzzleRoom)) as TaquetPuzzleRoom;
         tmp.SetRoomName(name);
@@ -852,9 +853,12 @@ public class Util : MonoBehaviour
         tmp.SetPicToSplit(puzzleName);
         tmp.setWidth(numberWidth);
         tmp.SetHeight(numberHeight);
-        tmp.SetFlags(flags);
+        tmp.SetFlags(FlagList.ConvertFlags(flags));
+        tmp.SetFlagsToDeactivate(FlagList.ConvertFlags(flagstodeact));
         tmp.SetNextRoom(nextRoom);
         tmp.SetNextScene(nextScene);
+        tmp.SetPuzzlePosX(posX);
+        tmp.SetPuzzlePosY(posY);
     }
 
     public static int GetCursorType(string str)

@@ -24,6 +24,7 @@ public class MinigameTests
 			<HiddenObject x='400' y='150' width='40' height='40' texture='Objects/veste' objectName='Hat' />
 			<Room name='done' autosave='true' />
 		</Scene>");
+		Assert.False(Game.Shows("Objects left : "));
 		Game.Click(320, 170);
 		Game.Wait(0.2f);
 		Assert.True(Game.Shows("Objects left : "));
@@ -109,14 +110,15 @@ public class MinigameTests
 	public void TheSlidingPuzzleMovesPiecesNextToTheEmptyOneAndWinsInOrder()
 	{
 		Game.Start(@"<Scene>
-			<Room name='title' />
+			<Room name='title' flags='x' />
 			<Button x='300' y='150' width='40' height='40' newRoom='puzzle' />
-			<Minigame name='puzzle' type='TaquetPuzzle' width='4' height='2' puzzlePath='Puzzles/picture' puzzlePosX='300' puzzlePosY='150' newRoom='title' />
+			<Minigame name='puzzle' type='TaquetPuzzle' width='4' height='2' puzzlePath='Puzzles/picture' puzzlePosX='300' puzzlePosY='150'
+				flags='won' removeFlags='x' newRoom='title' />
 		</Scene>", ("Resources/Puzzles/picture.png", Game.Picture(4, 2)));
-		UnityEngine.Random.seed = 1;
 		Game.Click(320, 170);
 		Game.Wait(0.1f);
 		TaquetPuzzlePiece[] pieces = Game.All<TaquetPuzzlePiece>();
+		Assert.Equal((300, 150), (pieces[0].getX(), pieces[0].getY()));
 		Assert.Equal(new[] { 3, 6 }, Enumerable.Range(0, 8).Where(i => pieces[i].GetIsMovable()));
 		Assert.Equal(0f, pieces[7].getTexture2D().GetPixels()[0].g);
 
@@ -127,6 +129,26 @@ public class MinigameTests
 		}
 		Game.Wait(Game.Frame);
 		Assert.Equal("Start/title", Util.GetCurrentRoom());
+		Assert.True(FlagList.CheckFlag("won"));
+		Assert.False(FlagList.CheckFlag("x"));
+
+		// Every mix can be won: on 2x2, the empty piece going round the square 3 times passes every arrangement it can reach.
+		for (int seed = 0; seed < 8; seed++) {
+			Game.Start(@"<Scene>
+				<Room name='title' />
+				<Button x='300' y='150' width='40' height='40' newRoom='puzzle' />
+				<Minigame name='puzzle' type='TaquetPuzzle' width='2' height='2' puzzlePath='Puzzles/picture' puzzlePosX='300' puzzlePosY='100' newRoom='title' />
+			</Scene>", ("Resources/Puzzles/picture.png", Game.Picture(2, 2)));
+			UnityEngine.Random.seed = seed;
+			Game.Click(320, 170);
+			Game.Wait(0.1f);
+			pieces = Game.All<TaquetPuzzlePiece>();
+			for (int slide = 0; slide < 12 && Util.GetCurrentRoom() == "Start/puzzle"; slide++) {
+				ClickPiece(pieces[new[] { 1, 0, 2, 3 }[slide % 4]]);
+				Game.Wait(Game.Frame);
+			}
+			Assert.Equal("Start/title", Util.GetCurrentRoom());
+		}
 	}
 
 	[Fact]

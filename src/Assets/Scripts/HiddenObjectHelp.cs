@@ -28,7 +28,7 @@ public class HiddenObjectHelp : Layer {
     private void OnGUI() {
         GUI.depth = Util.DEPTH_SKIP - 10;
         int line = 0, column = 0,j =0;
-        if(!_sm.BlockButtonForHelp()){
+        if(IsDisplayed() && !_sm.BlockButtonForHelp()){
             if (maxObjects <= 8){
                 if(_objectsList.Count > 0){
                         GUI.Label(new Rect(Config.OFFSET_WIDTH + Config.RESOLUTION_RATIO * 200, Config.OFFSET_HEIGHT + Config.RESOLUTION_RATIO * 355, 

@@ -472,7 +472,7 @@ public class SceneManager : MonoBehaviour {
 						posY = int.Parse(reader.GetAttribute("puzzlePosY"));
 					}
 
-					Util.AddTaquetPuzzleRoom(name,tilePath,posX,posY,puzzleWidth,puzzleHeight,newRoom,newScene, fl);
+					Util.AddTaquetPuzzleRoom(name,tilePath,posX,posY,puzzleWidth,puzzleHeight,newRoom,newScene, fl, rflags);
 				}else if(reader.GetAttribute("type") == "PairPuzzle"){
 					string[] cardsList = new string[] {string.Empty};
 					string audioPath = string.Empty;

@@ -123,9 +123,20 @@ public class TaquetPuzzleRoom : MiniGame {
         // Notre mixage ne fait que tourner les images dans les emplacements et pas modifier leur emplacement
         // Nous utilisons un algorithme itératif pour mixer ces images
         // A chaque tour, nous échangeons les images entre elles de manière aléatoire
+        // Le puzzle ne peut être gagné que si ces échanges, le retournement des lignes ((height / 2) * width échanges)
+        // et le trajet de la pièce vide (height - 1 cases) font ensemble un nombre pair
+        int parity = (height / 2) * width + height - 1;
         for (int i = 0; i < _pieces.Count; i++) {
             // L'image considérée comme manquante est la dernière, on ne la mixe donc pas
-            Taquet(_pieces[Random.Range(0, _pieces.Count - 1)] as TaquetPuzzlePiece, _pieces[Random.Range(0, _pieces.Count - 1)] as TaquetPuzzlePiece);
+            int p1 = Random.Range(0, _pieces.Count - 1);
+            int p2 = Random.Range(0, _pieces.Count - 1);
+            if (p1 != p2) {
+                parity++;
+            }
+            Taquet(_pieces[p1] as TaquetPuzzlePiece, _pieces[p2] as TaquetPuzzlePiece);
+        }
+        if (parity % 2 != 0) {
+            Taquet(_pieces[0] as TaquetPuzzlePiece, _pieces[1] as TaquetPuzzlePiece);
         }
     }
 
