@@ -93,6 +93,13 @@ public class RoomTests
 		Assert.False(Game.HasButtonAt(200, 150));
 		Assert.False(Game.Shows("Buttons/Item_pickedUp"));
 		Assert.True(Game.HasButtonAt(100, 150));
+
+		PickupItemButton wallet = GameObject.Find(Util.SCENEMANAGER_NAME).AddComponent(typeof(PickupItemButton)) as PickupItemButton;
+		wallet.SetRoomName("Start/title");
+		wallet.Settings(300, 150, 40, 40);
+		wallet.SetFlag(new[] { FlagList.FLAG_ITEM_WALLET });
+		Game.Wait(Game.Frame);
+		Assert.True(Game.Shows("Objects/" + FlagList.FLAG_ITEM_WALLET));
 	}
 
 	[Fact]

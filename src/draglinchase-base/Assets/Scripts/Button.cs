@@ -14,7 +14,7 @@ public abstract class Button : VisualElement {
 	protected bool _isClicked;
 	protected string _popupText;
 	protected int _helperSize;
-	protected Texture _hoveringTexture = Resources.Load(string.Empty) as Texture;
+	protected Texture _hoveringTexture = null;
 
 
 	protected Button(){}

@@ -14,7 +14,7 @@ public class PickupItemButton : Button {
 	public void SetFlag(string[] flag) {
 		bool moreThanOne = false;
 		_flagToActivate = flag;
-		SetTexture("Objects/"+_flagToActivate);
+		SetTexture("Objects/"+_flagToActivate[0]);
 		_cursorType = Util.HOVERICON_CURSOR_HAND;
 
 		SetForbiddens(flag);
@@ -48,7 +48,7 @@ public class PickupItemButton : Button {
 
 
 		}
-		_popupText += ".";
+		_popupText = moreThanOne ? _popupText + "." : string.Empty;
 
 	}
 

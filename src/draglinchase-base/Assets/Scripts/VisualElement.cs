@@ -9,8 +9,8 @@ public class VisualElement : SceneComponent {
 	protected bool isDisplayed; //test Flagstatus
 	protected string roomName; //to what the sceneComonenet belongs
 	protected SceneManager sm; //Manager to handle the button
-	protected Texture _texture = Resources.Load (string.Empty) as Texture; //the texture that the button display
-	protected MovieTexture _mTexture = Resources.Load (string.Empty) as MovieTexture; //the texture that the button display if video
+	protected Texture _texture = null; //the texture that the button display
+	protected MovieTexture _mTexture = null; //the texture that the button display if video
 
 	protected bool _loop;
 	protected bool _resetVid;
