@@ -21,15 +21,16 @@ static class Program
 			if (words.Length == 0) {
 				continue;
 			}
-			float a = words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 0;
-			float b = words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 0;
-			if (words[0] == "click") {
+			float a = 0, b = 0;
+			bool numbers = (words.Length < 2 || float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out a))
+				&& (words.Length < 3 || float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out b));
+			if (numbers && words[0] == "click") {
 				Host.Click(a, b);
 				Host.Frame(Frame);
-			} else if (words[0] == "move") {
+			} else if (numbers && words[0] == "move") {
 				Host.Move(a, b);
 				Host.Frame(Frame);
-			} else if (words[0] == "wait") {
+			} else if (numbers && words[0] == "wait") {
 				for (int i = 0; i < Math.Max(1, (int)Math.Round(a / Frame)) && !Host.HasQuit; i++) {
 					Host.Frame(Frame);
 				}
