@@ -31,6 +31,8 @@ public class Config : MonoBehaviour {
 
         if (ratW == ratH) {
             RESOLUTION_RATIO = ratH;
+            OFFSET_WIDTH = 0;
+            OFFSET_HEIGHT = 0;
         }
         else if (ratW < ratH) {
             RESOLUTION_RATIO = ratW;
@@ -44,7 +46,7 @@ public class Config : MonoBehaviour {
         }
         INVENTORY_HEIGHT = Mathf.FloorToInt(OFFSET_HEIGHT + 50 * RESOLUTION_RATIO);
         SUBTITLE_HEIGHT = Mathf.FloorToInt(OFFSET_HEIGHT + 370 * RESOLUTION_RATIO);
-        HELPER_SIZE = Mathf.FloorToInt(HELPER_SIZE * RESOLUTION_RATIO);
+        HELPER_SIZE = Mathf.FloorToInt(30 * RESOLUTION_RATIO);
     }
 
     public static void SetFullScreen(bool b) {

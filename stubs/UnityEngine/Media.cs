@@ -220,7 +220,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public bool isDone { get { return true; } }
 		public Texture2D texture { get; private set; }
@@ -235,6 +235,11 @@ namespace UnityEngine
 			if (File.Exists(file)) {
 				texture = Texture2D.FromFile(file, file.StartsWith(resources) ? file.Substring(resources.Length) : file);
 			}
+		}
+
+		// The file is read at once: nothing is held open.
+		public void Dispose()
+		{
 		}
 	}
 

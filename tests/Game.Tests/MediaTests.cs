@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -104,6 +105,17 @@ public class MediaTests
 		Game.Wait(1f);
 		Assert.True(FlagList.CheckFlag("late"));
 		Assert.Equal("Start/two", Util.GetCurrentRoom());
+
+		// Times are read with a dot wherever the game runs.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+		try {
+			Game.Start("<Scene><Room name='title' /><TimedEvent time='0.5' flags='soon' /></Scene>");
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+		Game.Wait(0.6f);
+		Assert.True(FlagList.CheckFlag("soon"));
 	}
 
 	[Fact]

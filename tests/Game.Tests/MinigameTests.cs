@@ -158,7 +158,7 @@ public class MinigameTests
 			<Room name='title' />
 			<Button x='300' y='150' width='40' height='40' newRoom='pairs' />
 			<Minigame name='pairs' type='PairPuzzle' numberofpairs='2' cardsList='a,b,c' back='dos' mandatory='m'
-				x='100' y='100' width='500' height='200' flags='paired' video='intro' newRoom='done' />
+				x='200' y='100' width='400' height='200' flags='paired' video='intro' newRoom='done' />
 			<Room name='done' />
 		</Scene>", ("Resources/Minigames/dos.png", Game.Blank), ("Resources/Minigames/m.png", Game.Blank),
 			("Resources/Minigames/a.png", Game.Blank), ("Resources/Minigames/b.png", Game.Blank),
@@ -167,6 +167,7 @@ public class MinigameTests
 		Game.Wait(0.1f);
 		PairCard[] cards = Game.All<PairCard>();
 		Assert.Equal(4, cards.Length);
+		Assert.Single(cards.Select(c => c.getY()).Distinct());
 		Assert.Equal(4, Host.Draws.Count(d => d.Text == "Minigames/dos"));
 		PairCard[] mandatory = cards.Where(c => c.GetValue() == 0).ToArray();
 		PairCard[] drawn = cards.Where(c => c.GetValue() == 1).ToArray();
@@ -205,6 +206,8 @@ public class MinigameTests
 		Game.Click(320, 170);
 		Game.Wait(1f);
 		Assert.True(Game.Shows("Minigames/minigame"));
+		Assert.Equal(new Rect(650, 300, 41, 56), Game.Find("Minigames/clock").Rect);
+		Assert.Equal(new Rect(650, 300, 41, 56), Game.Find("Minigames/clock_hand").Rect);
 		Assert.Contains(Game.All<AudioSource>(), a => a.isPlaying && a.clip.name == "BackgroundMusics/minigame");
 		MinigameBonusClock clock = Game.All<ExchangePuzzleRoom>()[0].GetClock();
 		Assert.Equal(9, clock.GetBonus());

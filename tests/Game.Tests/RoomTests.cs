@@ -63,6 +63,15 @@ public class RoomTests
 		Assert.False(Game.HasButtonAt(10, 100));
 		Game.Click(80, 120);
 		Assert.Equal("Other/first", Util.GetCurrentRoom());
+
+		// On a screen twice as large the arrows are twice as large, however often its parameters are worked out.
+		UnityEngine.Screen.width = 1448;
+		UnityEngine.Screen.height = 810;
+		Config.CalculateScreenParamaters();
+		Config.CalculateScreenParamaters();
+		Util.ChangeScene("Start");
+		Game.Wait(Game.Frame);
+		Assert.Equal(60, Game.Find("NavigationHelper/ArrowLeft").Rect.width);
 	}
 
 	[Fact]

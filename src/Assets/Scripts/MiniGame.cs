@@ -14,8 +14,8 @@ public class MiniGame : BackgroundLayer {
 	protected bool _victory;
 	protected bool _activated;
 	
-	protected string _newRoom = string.Empty;
-	protected string _newScene = string.Empty;
+	protected string _newRoom;
+	protected string _newScene;
 	protected string _videoName;
 	protected string[] _flags = new string[0];
 	protected string[] _flagsToDeactivate = new string[0];

@@ -102,8 +102,10 @@ public class MinigameBonusClock : VisualElement {
 
 		if (IsDisplayed()) {
 			TurningHands();
+			GUI.DrawTexture(new Rect(newX, newY, W, H), Resources.Load("Minigames/clock") as Texture);
 			centerClock = new Vector2 (newX+W/2, newY+H/2);
 			GUIUtility.RotateAroundPivot(minRotation, centerClock);
+			GUI.DrawTexture(new Rect(newX, newY, W, H), Resources.Load("Minigames/clock_hand") as Texture);
 			GUI.matrix = Matrix4x4.identity;
 		}
 	}

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Xml;
 using System.Xml.Schema;
 using System;
+using System.Globalization;
 
 public class SceneManager : MonoBehaviour {
 
@@ -196,6 +197,7 @@ public class SceneManager : MonoBehaviour {
 				forbidden     = new string[0];
 				missing       = new string[0];
 				atleastone    = new string[0];
+				room 		  = string.Empty;
 				name 		  = reader.GetAttribute ("name");
 				if(reader.GetAttribute("prerequisites") != null) {
 					prerequisites = reader.GetAttribute("prerequisites").Split(new char[] {','});
@@ -215,6 +217,7 @@ public class SceneManager : MonoBehaviour {
 				Util.AddHelpPage("Help/"+name,prerequisites,forbidden,atleastone,missing,room);
 			}
 		}
+		reader.Close();
 	}
 
 	public void NewScene(string sceneName) {
@@ -255,6 +258,7 @@ public class SceneManager : MonoBehaviour {
 				Destroy (sc[i]);
 			}
 		}
+		buttons.Clear();
 		this._sk = this.gameObject.AddComponent(typeof(SkipButton)) as SkipButton;
 		this._opt = this.gameObject.AddComponent(typeof(OptionButton)) as OptionButton;
 		_opt.Settings(12,12,79,21);
@@ -362,11 +366,12 @@ public class SceneManager : MonoBehaviour {
 			} else if(reader.IsStartElement("SplashScreen")) {
 				string background = string.Empty;
 				float duration = 5;
+				float parsed;
 				if(reader.GetAttribute("texture") != null) {
 					background = reader.GetAttribute("texture");
 				}
-				if(reader.GetAttribute("duration") != null) {
-					float.TryParse(reader.GetAttribute("duration"), out duration);
+				if(float.TryParse(reader.GetAttribute("duration"), NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
+					duration = parsed;
 				}
 				if(reader.GetAttribute("newRoom") != null) {
 					newRoom = sceneName+"/"+reader.GetAttribute("newRoom");
@@ -810,7 +815,7 @@ public class SceneManager : MonoBehaviour {
 			} else if(reader.IsStartElement("TimedEvent")) {
 				float time = 0.5f;
 				if(reader.GetAttribute("time") != null) {
-					time = float.Parse (reader.GetAttribute ("time"));
+					time = float.Parse (reader.GetAttribute ("time"), CultureInfo.InvariantCulture);
 				}
 				if(reader.GetAttribute("audio") != null) {
 					audio = reader.GetAttribute("audio");
@@ -881,6 +886,7 @@ public class SceneManager : MonoBehaviour {
 				Util.AddBackgroundElement(name,posx,posy,width,height,texture,pre,forb,atleastone,missing);
 			} 
 		}
+		reader.Close();
 		Util.SetCurrentRoom(roomToLoad);
 		LoadOptionScreen();
 	}
@@ -938,7 +944,7 @@ public class SceneManager : MonoBehaviour {
 		if(_blockInput > 0) {
 			Cursor.SetCursor(Resources.Load (Util.HOVERICON_CURSOR_BLOCKED_PATH) as Texture2D, new Vector2(0,0), CursorMode.Auto);
 		} else {
-			if(GUI.Button(new Rect(_posMarkX+100*Config.RESOLUTION_RATIO, 335 * Config.RESOLUTION_RATIO + Config.OFFSET_HEIGHT, 130*Config.RESOLUTION_RATIO, 30*Config.RESOLUTION_RATIO), new Texture(), style)) {
+			if(GUI.Button(new Rect(_posMarkX+100*Config.RESOLUTION_RATIO, 335 * Config.RESOLUTION_RATIO + Config.OFFSET_HEIGHT, 130*Config.RESOLUTION_RATIO, 30*Config.RESOLUTION_RATIO), string.Empty, style)) {
 				_blockButtonForHelp = false;
 			}
 			if(handCursor == true && !_blockButtonForHelp) {

@@ -45,6 +45,8 @@ public class Subtitles : Layer {
 		string[]Splitted = new string[0];
 		string[]TimeSplitted = new string[0];
 		_timer = 0;
+		Array.Clear(_subsString, 0, _subsString.Length);
+		_currentSub = string.Empty;
 		if(_audioName != string.Empty)
 			theSourceFile = new FileInfo("Assets/Resources/Sounds/Subtitles/"+asset+".txt");
 		else
@@ -56,6 +58,9 @@ public class Subtitles : Layer {
 				Text =  reader.ReadLine();
 				Splitted = Text.Split('=');
 				TimeSplitted = Splitted[0].ToString().Split(':');
+				if(Splitted.Length < 2 || TimeSplitted.Length < 2) {
+					continue;
+				}
 				a = int.Parse(TimeSplitted[0])*60+int.Parse(TimeSplitted[1]);
 				Splitted[0] = string.Empty + a;
 				_subsTimer[i] = float.Parse(Splitted[0]);
@@ -63,6 +68,7 @@ public class Subtitles : Layer {
 				i++;
 
 				}
+				reader.Close();
 			}
 	}
 	void Update() {

@@ -22,6 +22,7 @@ public class ToDelete : MonoBehaviour
 		renderer.material.mainTexture = www.texture;
 
         tex = www.texture;
+        www.Dispose();
 	}
 	
 	// Update is called once per frame

@@ -48,7 +48,7 @@ public class VariableSplashScreen : Layer {
 	}
 
 	void Update() {
-		if(w.isDone) {
+		if(w.isDone && _texture == null) {
 			_texture = w.texture;
 		}
 		

@@ -30,8 +30,8 @@ public class StarParticles : VisualElement {
 		for (int i = 0; i < PARTICLE_NUMBER; ++i) {
 			_xPos[i] = posX;
 			_yPos[i] = posY;
-			_scale[i] = PARTICLE_SIZE + Random.Range(0, 2000) / 1000;
-			_vect[i] = new Vector2(150 * Random.Range(-100, 100) / 100 + Random.Range(-3000, 3000) / 100, 150 * Random.Range(-100, 100) / 100 + Random.Range(-3000, 3000) / 100);
+			_scale[i] = PARTICLE_SIZE + Random.Range(0, 2000) / 1000f;
+			_vect[i] = new Vector2(150 * Random.Range(-100, 100) / 100f + Random.Range(-3000, 3000) / 100f, 150 * Random.Range(-100, 100) / 100f + Random.Range(-3000, 3000) / 100f);
 		}
 		_activated = true;
 	}

@@ -131,7 +131,7 @@ public class PairPuzzleRoom : MiniGame {
 	public void SetGameArea(int x, int y, int width, int height)
     {
 		_gameArea = new Rect(x, y, width, height);
-		_thresholdWidth = width;
+		_thresholdWidth = x + width;
 
 		// Compte le nombre de ligne (+1 pour les arrondis)
 		nbreLine = 1 + Mathf.FloorToInt((float) (2 * (_numberOfPairs * _cardWidth + _deltaWidth) / width));
@@ -199,7 +199,7 @@ public class PairPuzzleRoom : MiniGame {
 	private void Shuffle()
     {
         int rand;
-        for (int i = 0; i < _numberOfPairs; ++i)
+        for (int i = 0; i < _numberOfPairs * 2; ++i)
         {
             rand = Random.Range(0, _numberOfPairs * 2);
             int tmpX = cards[i].getX();
