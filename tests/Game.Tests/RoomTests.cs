@@ -67,8 +67,8 @@ public class RoomTests
 		// On a screen twice as large the arrows are twice as large, however often its parameters are worked out.
 		UnityEngine.Screen.width = 1448;
 		UnityEngine.Screen.height = 810;
-		Config.CalculateScreenParamaters();
-		Config.CalculateScreenParamaters();
+		Config.CalculateScreenParameters();
+		Config.CalculateScreenParameters();
 		Util.ChangeScene("Start");
 		Game.Wait(Game.Frame);
 		Assert.Equal(60, Game.Find("NavigationHelper/ArrowLeft").Rect.width);

@@ -29,7 +29,7 @@ public class BackgroundElement : VisualElement {
                 GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), _mTexture, ScaleMode.ScaleToFit);
                 if (!_mTexture.isPlaying) {
                     _mTexture.Play ();
-                    j.Play();
+                    _movieAudio.Play();
                 }
             }
         }

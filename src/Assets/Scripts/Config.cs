@@ -17,7 +17,7 @@ public class Config : MonoBehaviour {
     private static bool _isFullScreen = true;
     public static string SavePath = "Assets/Scenes/save.mims";
 
-    public static void CalculateScreenParamaters() {
+    public static void CalculateScreenParameters() {
         _isFullScreen = Screen.fullScreen;
         //Change resolution_ratio depending on the window size
         int m = 1000;

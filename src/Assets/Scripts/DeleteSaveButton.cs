@@ -21,7 +21,7 @@ public class DeleteSaveButton : Button {
         if (_displayPopUp == false)
         {
             _displayPopUp = true;
-            sm.SetIsPlyable(false);
+            sm.SetIsPlayable(false);
         }
 	}
 
@@ -66,12 +66,12 @@ public class DeleteSaveButton : Button {
             {
                 File.Delete(Config.SavePath);
                 _displayPopUp = false;
-                sm.SetIsPlyable(true);
+                sm.SetIsPlayable(true);
             }
             if (GUI.Button(new Rect(Config.OFFSET_WIDTH + Config.RESOLUTION_RATIO * _cancelX, Config.OFFSET_HEIGHT + Config.RESOLUTION_RATIO * _cancelY, Config.RESOLUTION_RATIO * _cancelW, Config.RESOLUTION_RATIO * _cancelH), string.Empty, new GUIStyle()))
             {
                 _displayPopUp = false;
-                sm.SetIsPlyable(true);
+                sm.SetIsPlayable(true);
             }
 
 

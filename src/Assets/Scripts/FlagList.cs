@@ -16,7 +16,7 @@ public class FlagList : MonoBehaviour {
     public static string FLAG_ITEM_WALLET = "inv_wallet-50x50";
     public static string FLAG_ITEM_ALPHABET = "inv_alphabet-50x50";
     public static string FLAG_ITEM_CODE = "inv_code-50x50";
-    public static string FLAG_ITEM_TOOTHBRUSh = "toothbrush";
+    public static string FLAG_ITEM_TOOTHBRUSH = "toothbrush";
     public static string FLAG_ITEM_SHOEPRINT = "chaussure";
     public static string FLAG_ITEM_CIGARET = "cigarette";
     public static string FLAG_ITEM_BOTTLE = "bouteille";
@@ -69,7 +69,7 @@ public class FlagList : MonoBehaviour {
         } else if (init == "bottle") {
             return FLAG_ITEM_BOTTLE;
         } else if (init == "toothbrush") {
-            return FLAG_ITEM_TOOTHBRUSh;
+            return FLAG_ITEM_TOOTHBRUSH;
         } else if (init == "shoeprint") {
             return FLAG_ITEM_SHOEPRINT;
         } else if (init == "cigarette") {

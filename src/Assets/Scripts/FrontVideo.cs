@@ -8,7 +8,7 @@ public class FrontVideo : Layer {
 	private string _destRoom;
 	private string _destScene;
 	
-	private string tmpToDelete = string.Empty;
+	private string _videoName = string.Empty;
 	private string[] _flags = new string[0];
 	private string[] _deact = new string[0];
 	
@@ -33,7 +33,7 @@ public class FrontVideo : Layer {
 	public float ChangeTexture(string name) {
 		this._timer = 0;
         this._length = 0;
-        tmpToDelete = name;
+        _videoName = name;
 		_mTexture = Resources.Load("Videos/"+name) as MovieTexture;
 		if (_mTexture != null) {
 			_mTexture.Stop();
@@ -44,7 +44,7 @@ public class FrontVideo : Layer {
         return this._length;
 	}
 
-    public bool Runing() {
+    public bool Running() {
 		return _timer < _length;
     }
 	
@@ -56,7 +56,7 @@ public class FrontVideo : Layer {
 				
 					if (_st == null) {
 						_st = GameObject.Find(Util.SCENEMANAGER_NAME).AddComponent(typeof(Subtitles)) as Subtitles;
-						_st.SetVideoName(tmpToDelete);
+						_st.SetVideoName(_videoName);
 					}
 					if (_timer == 0f) {
                         Util.RemoveFlags(this._deact);

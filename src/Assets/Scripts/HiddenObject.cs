@@ -17,12 +17,12 @@ public class HiddenObject : Button {
     private string _check;
 
     public void initialSettings(int x, int y, int width, int height){
-        int _maxside = (width > height) ? height : width;
+        int minSide = (width > height) ? height : width;
         initial_x = x;
         initial_y = y;
         initial_w = width;
         initial_h = height;
-        textS = (_maxside <= 50) ? _maxside : 50;
+        textS = (minSide <= 50) ? minSide : 50;
         textX = initial_x + (width - textS) / 2;
         textY = initial_y + (height - textS) / 2;
         _check = "Minigames/check";

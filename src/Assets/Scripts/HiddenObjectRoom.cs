@@ -74,10 +74,10 @@ public class HiddenObjectRoom : MiniGame {
         if(_minToWin == 0) { _minToWin = _objectsInRoom.Count; }
 
         Util.DisplayItems(false);
-        k = new GUIStyle();
-        k.normal.textColor = new Color(1F, 1F, 1F, 1F);
-        k.font = (((SceneManager)GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(SceneManager))).GetFont());
-        k.fontSize = Mathf.FloorToInt(Config.RESOLUTION_RATIO * _fontSize);
+        _textStyle = new GUIStyle();
+        _textStyle.normal.textColor = new Color(1F, 1F, 1F, 1F);
+        _textStyle.font = (((SceneManager)GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(SceneManager))).GetFont());
+        _textStyle.fontSize = Mathf.FloorToInt(Config.RESOLUTION_RATIO * _fontSize);
     }
 
     public void SetDisplayNamesInRoom(bool disp) {

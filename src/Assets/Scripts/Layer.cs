@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Layer : VisualElement {
 	
-	protected GUIStyle k;
+	protected GUIStyle _textStyle;
 	
 	protected int _depth;
 	protected SceneManager _sm;
@@ -99,7 +99,7 @@ public class Layer : VisualElement {
 					GUI.DrawTexture(new Rect(Config.OFFSET_WIDTH, Config.OFFSET_HEIGHT + 50*Config.RESOLUTION_RATIO, Config.WINDOW_WIDTH *Config.RESOLUTION_RATIO, Config.WINDOW_HEIGHT * Config.RESOLUTION_RATIO - 100 * Config.RESOLUTION_RATIO), _mTexture);
 					if(!_mTexture.isPlaying) {
 						_mTexture.Play();
-                        j.Play();
+                        _movieAudio.Play();
 					}
 				}
 			
@@ -107,14 +107,14 @@ public class Layer : VisualElement {
 			if (_mTexture != null && _mTexture.isPlaying) {
 				if (Util.GetCurrentRoom() == Util.NOTEBOOK_ROOMNAME) {
                     _mTexture.Pause();
-                    j.Pause();
+                    _movieAudio.Pause();
                 }
 				else if (_autoReset) {
 		            _mTexture.Stop();
-		            j.Stop();
+		            _movieAudio.Stop();
 	            } else {
 		            _mTexture.Pause();
-		            j.Pause();
+		            _movieAudio.Pause();
 	            }
 			}
 		}

@@ -26,14 +26,14 @@ public class SceneManager : MonoBehaviour {
 	private AudioSource pageSound;
 	private bool _displayInventoryInScene = true;
 	private ArrayList _activatedFlags = new ArrayList();
-	private bool _isPlyable;
+	private bool _isPlayable;
 	private bool _onlyCheckForHiddenObjects = true;
 	private bool _helpOutOfScreen;
 	private ArrayList buttons = new ArrayList();
 
 	void Start() {
 		_helpOutOfScreen = true;
-		_isPlyable = true;
+		_isPlayable = true;
 		_displayItems = true;
 		GUI.depth = 0;
 		PlayerPrefs.DeleteAll ();
@@ -50,8 +50,8 @@ public class SceneManager : MonoBehaviour {
 		_hideInventory = time;
 	}
 
-	public void SetIsPlyable(bool isPlayable) {
-		this._isPlyable = isPlayable;
+	public void SetIsPlayable(bool isPlayable) {
+		this._isPlayable = isPlayable;
 	}
 
 	public bool IsOnlyCheckForHiddenObjects() {
@@ -60,7 +60,7 @@ public class SceneManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		Config.CalculateScreenParamaters();
+		Config.CalculateScreenParameters();
 		_posMarkY = ((Config.WINDOW_HEIGHT - Config.ROSS_HELP_HEIGHT) / 2) * Config.RESOLUTION_RATIO+Config.OFFSET_HEIGHT;
 		_markWidth = Config.ROSS_HELP_WIDTH * Config.RESOLUTION_RATIO;
 		_markHeight = Config.ROSS_HELP_HEIGHT * Config.RESOLUTION_RATIO;
@@ -480,7 +480,7 @@ public class SceneManager : MonoBehaviour {
 					Util.AddTaquetPuzzleRoom(name,tilePath,posX,posY,puzzleWidth,puzzleHeight,newRoom,newScene, fl, rflags);
 				}else if(reader.GetAttribute("type") == "PairPuzzle"){
 					string[] cardsList = new string[] {string.Empty};
-					string audioPath = string.Empty;
+					string mandatory = string.Empty;
 					int numberOfPairs = 1;
 					int x = 0;
 					int y = 0;
@@ -497,7 +497,7 @@ public class SceneManager : MonoBehaviour {
 						back = reader.GetAttribute("back");
 					}
 					if(reader.GetAttribute("mandatory") != null) {
-						audioPath = reader.GetAttribute("mandatory");
+						mandatory = reader.GetAttribute("mandatory");
 					}
 					if(reader.GetAttribute("numberofpairs") != null) {
 						numberOfPairs = int.Parse(reader.GetAttribute("numberofpairs"));
@@ -515,7 +515,7 @@ public class SceneManager : MonoBehaviour {
 						cardsHeight = int.Parse(reader.GetAttribute("height"));
 					}
 					if(reader.GetAttribute("mandatory") != null) {
-						audioPath = reader.GetAttribute("mandatory");
+						mandatory = reader.GetAttribute("mandatory");
 					}
 					if(reader.GetAttribute("audio") != null) {
 						audio = reader.GetAttribute("audio");
@@ -531,7 +531,7 @@ public class SceneManager : MonoBehaviour {
 						remflags = reader.GetAttribute("removeFlags");
 						rflags = remflags.Split(new char[]{','});
 					}
-					Util.AddPairPuzzleRoom(name,numberOfPairs,x,y,cardsWidth,cardsHeight,cardsList,back,audioPath,fl,rflags,video,audio,newRoom,newScene,autosave,hDisplay);
+					Util.AddPairPuzzleRoom(name,numberOfPairs,x,y,cardsWidth,cardsHeight,cardsList,back,mandatory,fl,rflags,video,audio,newRoom,newScene,autosave,hDisplay);
 				}
 			} else if(reader.IsStartElement("Button")) {
 				string playButton = null;
@@ -729,12 +729,12 @@ public class SceneManager : MonoBehaviour {
 				Util.AddObjective(text,pre,forb,missing,atleastone);
 			} else if(reader.IsStartElement("ItemInteraction")) {
 				string item = string.Empty;
-				string mandatory = string.Empty;
+				string itemAudio = string.Empty;
 				if(reader.GetAttribute("item") != null) {
 					item = reader.GetAttribute("item");
 				}
 				if(reader.GetAttribute("audio") != null) {
-					mandatory = reader.GetAttribute("audio");
+					itemAudio = reader.GetAttribute("audio");
 				}
 				if (reader.GetAttribute("flags") != null) {
 					flags = reader.GetAttribute("flags");
@@ -767,7 +767,7 @@ public class SceneManager : MonoBehaviour {
 				if(reader.GetAttribute("newScene") != null) {
 					newScene = reader.GetAttribute("newScene");
 				}
-				Util.AddItemInteraction(name,item,mandatory,video,fl,rflags,newRoom,newScene,pre,forb,missing,atleastone);
+				Util.AddItemInteraction(name,item,itemAudio,video,fl,rflags,newRoom,newScene,pre,forb,missing,atleastone);
 			} else if(reader.IsStartElement("HiddenObject")) {
 				bool mandatory = false;
 				string objectName = string.Empty;
@@ -917,7 +917,7 @@ public class SceneManager : MonoBehaviour {
 	}
 
 	public bool IsPlayable() {
-		return GameObject.Find(Util.SCENEMANAGER_NAME).GetComponents(typeof(PopUp)).Length < 1 && _isPlyable;
+		return GameObject.Find(Util.SCENEMANAGER_NAME).GetComponents(typeof(PopUp)).Length < 1 && _isPlayable;
 	}
 
 	public void DisplayItems(bool b) {
@@ -1075,9 +1075,9 @@ public class SceneManager : MonoBehaviour {
 						}
 						number_of_places_used++;
 					}
-					if(Util.CheckFlag(FlagList.FLAG_ITEM_TOOTHBRUSh)) {
-						if(GUI.Button(new Rect(Mathf.FloorToInt(Config.OFFSET_WIDTH + Config.RESOLUTION_RATIO * (5 + number_of_places_used)*40), ypos, width, width), Resources.Load("Objects/"+FlagList.FLAG_ITEM_TOOTHBRUSh) as Texture, style)) {
-							Util.UseItemFromInventory(FlagList.FLAG_ITEM_TOOTHBRUSh);
+					if(Util.CheckFlag(FlagList.FLAG_ITEM_TOOTHBRUSH)) {
+						if(GUI.Button(new Rect(Mathf.FloorToInt(Config.OFFSET_WIDTH + Config.RESOLUTION_RATIO * (5 + number_of_places_used)*40), ypos, width, width), Resources.Load("Objects/"+FlagList.FLAG_ITEM_TOOTHBRUSH) as Texture, style)) {
+							Util.UseItemFromInventory(FlagList.FLAG_ITEM_TOOTHBRUSH);
 						}
 						number_of_places_used++;
 					}

@@ -7,7 +7,7 @@ using System.IO;
 public class Subtitles : Layer {
 
 	private float _timer;
-	private int i;
+	private int _index;
 
 	private string _audioName = string.Empty;
 	private string _currentSub = string.Empty;
@@ -21,10 +21,10 @@ public class Subtitles : Layer {
 
 	protected override void Awake() {
         base.Awake();
-		k = new GUIStyle ();
-		k.normal.textColor = new Color (1f, 1f, 1f, 1f);
-		k.font = ((GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(SceneManager))) as SceneManager).GetFont();
-		k.fontSize = Mathf.FloorToInt(Config.RESOLUTION_RATIO *_fontSize);
+		_textStyle = new GUIStyle ();
+		_textStyle.normal.textColor = new Color (1f, 1f, 1f, 1f);
+		_textStyle.font = ((GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(SceneManager))) as SceneManager).GetFont();
+		_textStyle.fontSize = Mathf.FloorToInt(Config.RESOLUTION_RATIO *_fontSize);
 	}
 	
 	public void SetVideoName(string vid) {
@@ -40,7 +40,7 @@ public class Subtitles : Layer {
 	private void DisplaySubtitles(string asset) {
 		int a;
 		FileInfo theSourceFile = null;
-		i = 0;
+		_index = 0;
 		string Text;
 		string[]Splitted = new string[0];
 		string[]TimeSplitted = new string[0];
@@ -63,9 +63,9 @@ public class Subtitles : Layer {
 				}
 				a = int.Parse(TimeSplitted[0])*60+int.Parse(TimeSplitted[1]);
 				Splitted[0] = string.Empty + a;
-				_subsTimer[i] = float.Parse(Splitted[0]);
-				_subsString[i] = Splitted[1];
-				i++;
+				_subsTimer[_index] = float.Parse(Splitted[0]);
+				_subsString[_index] = Splitted[1];
+				_index++;
 
 				}
 				reader.Close();
@@ -73,14 +73,14 @@ public class Subtitles : Layer {
 	}
 	void Update() {
 		_timer += Time.deltaTime;
-		i = 0;
+		_index = 0;
 		for(int j = 0; j < _subsString.Length;j++) {
-			if (_subsString[i] != null && _subsTimer[i] < _timer) {
-				i++;
+			if (_subsString[_index] != null && _subsTimer[_index] < _timer) {
+				_index++;
 			}
 		}
-		if(i > 0)
-			_currentSub = _subsString[i-1];
+		if(_index > 0)
+			_currentSub = _subsString[_index-1];
 	}
 
 	public void SetTime(float time) {
@@ -91,9 +91,9 @@ public class Subtitles : Layer {
 		GUIBasic ();
 		GUI.depth = Util.DEPTH_SUBTITLES;
 		
-		if(k != null) {
-			Rect TextRectangle = GUILayoutUtility.GetRect(new GUIContent(_currentSub), k);
-			GUI.Label(new Rect(Config.OFFSET_WIDTH+(Config.RESOLUTION_RATIO*Config.WINDOW_WIDTH-(20f+TextRectangle.width))/2f,Config.SUBTITLE_HEIGHT, TextRectangle.width,Config.SUBTITLE_HEIGHT*Config.RESOLUTION_RATIO),""+ _currentSub, k);
+		if(_textStyle != null) {
+			Rect TextRectangle = GUILayoutUtility.GetRect(new GUIContent(_currentSub), _textStyle);
+			GUI.Label(new Rect(Config.OFFSET_WIDTH+(Config.RESOLUTION_RATIO*Config.WINDOW_WIDTH-(20f+TextRectangle.width))/2f,Config.SUBTITLE_HEIGHT, TextRectangle.width,Config.SUBTITLE_HEIGHT*Config.RESOLUTION_RATIO),""+ _currentSub, _textStyle);
 		}
 	}
 }

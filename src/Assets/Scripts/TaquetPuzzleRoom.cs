@@ -57,10 +57,10 @@ public class TaquetPuzzleRoom : MiniGame {
             }
         }
         Mix();
-        getPiecesMovable(_currentPositionPieceEmpty);
+        SetMovablePieces(_currentPositionPieceEmpty);
     }
 
-    public void getPiecesMovable(int PositionPieceEmpty) {
+    public void SetMovablePieces(int PositionPieceEmpty) {
         int y = 0;
         int x = 0;
         for (int i = 0; i < _pieces.Count; i++) {
@@ -133,14 +133,14 @@ public class TaquetPuzzleRoom : MiniGame {
             if (p1 != p2) {
                 parity++;
             }
-            Taquet(_pieces[p1] as TaquetPuzzlePiece, _pieces[p2] as TaquetPuzzlePiece);
+            Swap(_pieces[p1] as TaquetPuzzlePiece, _pieces[p2] as TaquetPuzzlePiece);
         }
         if (parity % 2 != 0) {
-            Taquet(_pieces[0] as TaquetPuzzlePiece, _pieces[1] as TaquetPuzzlePiece);
+            Swap(_pieces[0] as TaquetPuzzlePiece, _pieces[1] as TaquetPuzzlePiece);
         }
     }
 
-    private void Taquet(TaquetPuzzlePiece p1, TaquetPuzzlePiece p2) {
+    private void Swap(TaquetPuzzlePiece p1, TaquetPuzzlePiece p2) {
         Color[] t = p1.getTexture2D().GetPixels(0, 0, p1.getWidth(), p1.getHeight());
         int w = p1.getWidth();
         int h = p1.getHeight();
@@ -153,7 +153,7 @@ public class TaquetPuzzleRoom : MiniGame {
     }
 
     public void PieceClicked(TaquetPuzzlePiece piece) {
-        Taquet(piece, _pieceEmpty);
+        Swap(piece, _pieceEmpty);
         _pieceEmpty = piece;
         _currentPositionPieceEmpty = piece.GetPosition();
         if (_pieces.Count > 1) {
@@ -173,7 +173,7 @@ public class TaquetPuzzleRoom : MiniGame {
         }
 
 
-        getPiecesMovable(_currentPositionPieceEmpty);
+        SetMovablePieces(_currentPositionPieceEmpty);
 
        
        

@@ -900,7 +900,7 @@ public class Util : MonoBehaviour
     //----------------------------------------------------------------
     public static void AddPairPuzzleRoom(string name, int nbrePair, int posX, int posY, int width, int height, string[] cardlist, 
                                           string back, string mandatory, string[] flagsToAct, string[] flagsToDeact, string videoname = "", string audioname = "", string newRoom = "", string newScene = "",
-                                          bool autosave = false, int displaHelp = -1)
+                                          bool autosave = false, int displayHelp = -1)
     {
         int count = 0;
 
@@ -927,7 +927,7 @@ public class Util : MonoBehaviour
         tmp.SetNextScene(newScene);
         tmp.SetVideoName(videoname);
         tmp.SetAutoSave(autosave);
-        tmp.DisplayHelp(displaHelp);
+        tmp.DisplayHelp(displayHelp);
 
 
     }

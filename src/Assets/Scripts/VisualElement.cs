@@ -14,7 +14,7 @@ public class VisualElement : SceneComponent {
 
 	protected bool _loop;
 	protected bool _resetVid;
-    protected AudioSource j;
+    protected AudioSource _movieAudio;
 	public VisualElement () {}
 
 
@@ -36,18 +36,18 @@ public class VisualElement : SceneComponent {
 	}
     //////////////////////////////
 	//To set the texture and select if it is an audio or a video
-	public void SetTexture(string _text){
-		_mTexture = Resources.Load (_text) as MovieTexture;
+	public void SetTexture(string path){
+		_mTexture = Resources.Load (path) as MovieTexture;
         if (_mTexture == null)
         {
-            _texture = Resources.Load(_text) as Texture;
+            _texture = Resources.Load(path) as Texture;
         }
         else{
-            j = GameObject.Find(Util.SCENEMANAGER_NAME).AddComponent(typeof(AudioSource)) as AudioSource;
-            j.clip = _mTexture.audioClip;
+            _movieAudio = GameObject.Find(Util.SCENEMANAGER_NAME).AddComponent(typeof(AudioSource)) as AudioSource;
+            _movieAudio.clip = _mTexture.audioClip;
             if (_loop){
                 _mTexture.loop = true;
-                j.loop = true;
+                _movieAudio.loop = true;
             }
         }
     }

@@ -4,7 +4,7 @@ public class StarParticles : VisualElement {
 	private static int PARTICLE_NUMBER = 25;
 	private static float PARTICLE_DURATION = .5f;
 	private static float PARTICLE_SIZE = 8;
-	private Texture2D _text;
+	private Texture2D _star;
 	private float[] _xPos = new float[PARTICLE_NUMBER];
 	private float[] _yPos = new float[PARTICLE_NUMBER];
 	private float[] _scale = new float[PARTICLE_NUMBER];
@@ -17,7 +17,7 @@ public class StarParticles : VisualElement {
 
     private void Awake()
     {
-        _text = Resources.Load("Particles/star") as Texture2D;
+        _star = Resources.Load("Particles/star") as Texture2D;
 		_alpha = 0;
 		_timer = 0;
     }
@@ -63,7 +63,7 @@ public class StarParticles : VisualElement {
 		if (_activated) {
 			GUI.color = _col;
 			for (int i = 0; i < PARTICLE_NUMBER; ++i) {
-				GUI.DrawTexture (new Rect (_xPos [i], _yPos [i], _scale[i], _scale[i]), _text);
+				GUI.DrawTexture (new Rect (_xPos [i], _yPos [i], _scale[i], _scale[i]), _star);
 			}
 		}
 	}
