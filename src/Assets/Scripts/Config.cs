@@ -21,10 +21,8 @@ public class Config : MonoBehaviour {
         _isFullScreen = Screen.fullScreen;
         //Change resolution_ratio depending on the window size
         int m = 1000;
-        float ratW = 0;
-        ratW = (Screen.width * m) / WINDOW_WIDTH;
-        float ratH = 0;
-        ratH = (Screen.height * m) / WINDOW_HEIGHT;
+        float ratW = (Screen.width * m) / WINDOW_WIDTH;
+        float ratH = (Screen.height * m) / WINDOW_HEIGHT;
 
         ratW = ratW / m;
         ratH = ratH / m;

@@ -2,14 +2,14 @@ using UnityEngine;
 using System.Collections;
 
 public class HiddenObjectHelp : Layer {
-    public System.Collections.ArrayList _objectsList;
+    public ArrayList _objectsList;
     public int maxObjects;
     private GUIStyle _style;
     private int _fontSize = 10;
 
     public void Instantiate() {
         _sm = (SceneManager)GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(SceneManager));
-        _objectsList = new System.Collections.ArrayList();
+        _objectsList = new ArrayList();
         _style = new GUIStyle();
         _style.normal.textColor = new Color(1F, 1F, 1F, 1F);
         _style.font = (((SceneManager)GameObject.Find(Util.SCENEMANAGER_NAME).GetComponent(typeof(SceneManager))).GetFont());

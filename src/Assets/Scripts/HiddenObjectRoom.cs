@@ -65,7 +65,7 @@ public class HiddenObjectRoom : MiniGame {
         _timerBeforeVictory = sp.GetParticleDuration() + 0.25F;
 
         if(_maxObjectsDisplayed == 0) { _maxObjectsDisplayed = _objectsList.Count + _objectsInRoom.Count; }
-        UnityEngine.Random.seed = Mathf.FloorToInt((float)System.DateTime.Now.TimeOfDay.Seconds);                   //pour avoir diffs valeurs de random, surtout au debut
+        UnityEngine.Random.seed = Mathf.FloorToInt(System.DateTime.Now.TimeOfDay.Seconds);                   //pour avoir diffs valeurs de random, surtout au debut
         int tochoose = _maxObjectsDisplayed - _objectsInRoom.Count;
         for (int i=0;i<tochoose;i++){
             int random = UnityEngine.Random.Range(0, _objectsList.Count);

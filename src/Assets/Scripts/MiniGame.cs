@@ -81,7 +81,7 @@ public class MiniGame : BackgroundLayer {
         Util.AddFlags(this._flags);
         Util.RemoveFlags(this._flagsToDeactivate);
         
-        _tmpScore = 1 * _clock.GetBonus();
+        _tmpScore = _clock.GetBonus();
         Util.SetGlobalScore(Util.GetGlobalScore() + _clock.GetBonus());
         Destroy(minigameAudio);
         foreach (BackgroundMusic o in bgm) {

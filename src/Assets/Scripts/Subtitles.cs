@@ -57,13 +57,12 @@ public class Subtitles : Layer {
 			while (reader.Peek() != -1) {
 				Text =  reader.ReadLine();
 				Splitted = Text.Split('=');
-				TimeSplitted = Splitted[0].ToString().Split(':');
+				TimeSplitted = Splitted[0].Split(':');
 				if(Splitted.Length < 2 || TimeSplitted.Length < 2) {
 					continue;
 				}
 				a = int.Parse(TimeSplitted[0])*60+int.Parse(TimeSplitted[1]);
-				Splitted[0] = string.Empty + a;
-				_subsTimer[_index] = float.Parse(Splitted[0]);
+				_subsTimer[_index] = a;
 				_subsString[_index] = Splitted[1];
 				_index++;
 

@@ -134,9 +134,9 @@ public class PairPuzzleRoom : MiniGame {
 		_thresholdWidth = x + width;
 
 		// Compte le nombre de ligne (+1 pour les arrondis)
-		nbreLine = 1 + Mathf.FloorToInt((float) (2 * (_numberOfPairs * _cardWidth + _deltaWidth) / width));
+		nbreLine = 1 + Mathf.FloorToInt(2 * (_numberOfPairs * _cardWidth + _deltaWidth) / width);
 		// Compte le nombre de cartes par lignes
-		int cardPerLine = Mathf.FloorToInt((float) (width / (_cardWidth + _deltaWidth)));
+		int cardPerLine = Mathf.FloorToInt(width / (_cardWidth + _deltaWidth));
 
 		// Si il y a au moins 2 lignes ou plus
 		if (nbreLine > 1) {
@@ -148,7 +148,7 @@ public class PairPuzzleRoom : MiniGame {
 		}
 
 		// Calcul la position en Y
-		_posCardY = Mathf.FloorToInt((float) (y + (height / 2) - nbreLine * (_cardHeight + _deltaHeight)/2));
+		_posCardY = Mathf.FloorToInt(y + (height / 2) - nbreLine * (_cardHeight + _deltaHeight)/2);
 	}
 
 	private void SetPositionValues(){
