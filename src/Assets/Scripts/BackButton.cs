@@ -8,7 +8,7 @@ public class BackButton : Button {
 		
 		changeDepth (Util.DEPTH_SKIP);
 
-		roomName = "Carnet/carnet_loop";
+		roomName = Util.NOTEBOOK_ROOMNAME;
 
 		SetTexture("Buttons/btn_back");
 	

@@ -116,9 +116,9 @@ public class SceneManager : MonoBehaviour {
 		//Quit - 1
 		Util.AddQuitButton(370,260,145,30,string.Empty);
 		//ReturnButton - 1
-		Util.AddOptionButton("OptionScreen",222,255,80,30,string.Empty,string.Empty, 0);
+		Util.AddOptionButton("OptionScreen",222,255,80,30,string.Empty,string.Empty, Util.HOVERICON_CURSOR_HAND);
 		//Background
-		Util.AddBackgroundElement("OptionScreen",0,0,724,405,"Options/option_background", new string[0], new string[0],new string[0],new string[0]);
+		Util.AddBackgroundElement("OptionScreen",0,0,Config.WINDOW_WIDTH,Config.WINDOW_HEIGHT,"Options/option_background", new string[0], new string[0],new string[0],new string[0]);
 	}
 
 	public bool IsBlocked() {
@@ -972,7 +972,7 @@ public class SceneManager : MonoBehaviour {
 		if(_displayInventoryInScene) {
 			//Affichage et interaction avec l'inventaire.
 			if(Input.mousePosition.y > -1000 && _hideInventory <= 0) {
-				GUI.DrawTexture(new Rect(Config.OFFSET_WIDTH, Config.OFFSET_HEIGHT + Config.RESOLUTION_RATIO * 355, Config.RESOLUTION_RATIO * 724, Config.RESOLUTION_RATIO * 50), Resources.Load ("Inventory/hud_bg") as Texture2D);
+				GUI.DrawTexture(new Rect(Config.OFFSET_WIDTH, Config.OFFSET_HEIGHT + Config.RESOLUTION_RATIO * 355, Config.RESOLUTION_RATIO * Config.WINDOW_WIDTH, Config.RESOLUTION_RATIO * 50), Resources.Load ("Inventory/hud_bg") as Texture2D);
 				Util.DisplayObjectives();
 
 				int x_rect = Mathf.FloorToInt(Config.OFFSET_WIDTH + Config.RESOLUTION_RATIO * 30);
