@@ -346,7 +346,7 @@ public class Util : MonoBehaviour
     }
 
     //----------------------------------------------------------------
-    // Method : PlayFontVideo
+    // Method : PlayFrontVideo
     // Params : string videoName    name in ressources
     //
     // precondition : the video exists.
@@ -380,7 +380,7 @@ public class Util : MonoBehaviour
 
     //return true is currently displayed, else false
     //----------------------------------------------------------------
-    // Method : IsInventoryDispalyed
+    // Method : IsInventoryDisplayed
     // Params : 
     //
     // precondition : none

@@ -64,7 +64,7 @@ public class PairPuzzleRoom : MiniGame {
                 _CurrentTimer -= Time.deltaTime;
             else
             {
-                // VÃ©rification de la bonne ou la mauvaise paire
+                // Vérification de la bonne ou la mauvaise paire
                 if (_successCard)
                 {
                     tmpCard2.Success();
