@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10 to 15: videos, voice-overs, splash screens, timed events, hubs, music.
+// Videos, voice-overs, splash screens, timed events, hubs, music.
 public class MediaTests
 {
 	const string Subtitles = "0:00=Hello\n0:02=World\n";

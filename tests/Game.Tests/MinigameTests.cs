@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 16 to 20: hidden objects, exchange puzzle, sliding puzzle, pairs, and what every minigame does.
+// Hidden objects, exchange puzzle, sliding puzzle, pairs, and what every minigame does.
 public class MinigameTests
 {
 	static void ClickPiece(Button piece)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 21: the notebook.
+// The notebook.
 public class NotebookTests
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 to 9: rooms, buttons, items, inventory, objectives, help, options, saves.
+// Rooms, buttons, items, inventory, objectives, help, options, saves.
 public class RoomTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on: conditions on flags, a room's flags, the pick-up text.
+// The rules that the scenes rest on: conditions on flags, a room's flags, the pick-up text.
 public class RulesTests
 {
 	[Fact]
