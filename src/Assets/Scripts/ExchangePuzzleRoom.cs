@@ -42,9 +42,8 @@ public class ExchangePuzzleRoom : MiniGame {
 
         IncreaseDifficultyWithStarScore();
 
-        int _outoffset = 0;
-        _pieceWidth = Mathf.FloorToInt((_picToSplit.width - _outoffset) / width);
-        _pieceHeight = Mathf.FloorToInt((_picToSplit.height - _outoffset) / height);
+        _pieceWidth = Mathf.FloorToInt(_picToSplit.width / width);
+        _pieceHeight = Mathf.FloorToInt(_picToSplit.height / height);
 
         for(int i = 0; i < height; i++) {
             for(int j = 0; j < width; j++) {

@@ -22,12 +22,9 @@ public class TaquetPuzzleRoom : MiniGame {
     // Use this for initialization
     protected override void Activate() {
         base.Activate();
-        int xMin = 0;
 
-        int pieceWidth = Mathf.FloorToInt(((_picToSplit.width - xMin) / width));
-        int pieceHeight = Mathf.FloorToInt(((_picToSplit.height - xMin) / height));
-        int surplusWidth = (_picToSplit.width - xMin) % width;
-        int surplusHeight = (_picToSplit.height - xMin) % height;
+        int pieceWidth = Mathf.FloorToInt(_picToSplit.width / width);
+        int pieceHeight = Mathf.FloorToInt(_picToSplit.height / height);
 
         Texture2D pieceEmpty = new Texture2D(pieceWidth, pieceHeight);
         for (int y = 0; y < pieceEmpty.height; y++) {
